@@ -1,4 +1,4 @@
-namespace Virtual_V_Tap_GUI.Properties {
+namespace Virtual_V_Tap_GUI {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
@@ -44,6 +44,56 @@ namespace Virtual_V_Tap_GUI.Properties {
             }
             set {
                 resourceCulture = value;
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap connected_s {
+            get {
+                object obj = ResourceManager.GetObject("connected_s", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap connecting_s {
+            get {
+                object obj = ResourceManager.GetObject("connecting_s", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap disabled_s {
+            get {
+                object obj = ResourceManager.GetObject("disabled_s", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap disconnected_s {
+            get {
+                object obj = ResourceManager.GetObject("disconnected_s", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap querying_s {
+            get {
+                object obj = ResourceManager.GetObject("querying_s", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
             }
         }
     }
