@@ -223,12 +223,12 @@ namespace Virtual_V_Tap_GUI
             StartWithWindows.Checked = configReader.GetValue("startwindows", "guistartstop", "false") == "true";
             StartInSystemTray.Checked = configReader.GetValue("startsystemtray", "guistartstop", "false") == "true";
             StayActiveInSystemTray.Checked = configReader.GetValue("minimizesystemtray", "guistartstop", "true") == "true";
+            tlsBox.Checked = configReader.GetValue("tls", "server", "false") == "true";
             // The assignments above fire the change handlers, which enable the Apply buttons. They
             // are turned off again here so a fresh load shows nothing pending.
             ApplySettingsButton.Enabled = false;
             ApplyButtonBuffer.Enabled = false;
             ApplyStartStop.Enabled = false;
-            tlsBox.Checked = configReader.GetValue("tls", "server", "false") == "true";
         }
 
         /// <summary>
