@@ -2,8 +2,8 @@
 """Stand-in for the "Virtual V-Tap" Windows service (see README). It serves the service's pipe
 "VVTapSG" on the Unix socket at which Mono's pipes live and keeps a TCP connection to the server
 named in config.ini, whose state it sends as connection_status messages (UTF-16, as the program
-reads them): on a "connection_status" request, and unasked whenever the state changes. "reconfig"
-reads config.ini again and connects anew. It captures no packets."""
+reads them) to each client: on a "connection_status" request, and unasked whenever the state
+changes. "reconfig" reads config.ini again and connects anew. It captures no packets."""
 import os
 import re
 import socket
@@ -14,7 +14,7 @@ PIPE = os.path.join(os.environ.get('TMPDIR', '/tmp'), 'CoreFxPipe_VVTapSG')
 
 lock = threading.Lock()
 connecting = threading.Lock()
-client = None
+clients = set()
 server = None
 status = 'type:connection_status\r\nstatus:connecting'
 
@@ -38,7 +38,7 @@ def report(message):
     global status
     with lock:
         status = message
-        if client:
+        for client in clients:
             try:
                 client.sendall(message.encode('utf-16-le'))
             except OSError:
@@ -62,18 +62,10 @@ def connect():
         report('type:connection_status\r\nstatus:connected')
 
 
-def serve():
-    global client
-    if os.path.exists(PIPE):
-        os.unlink(PIPE)
-    listener = socket.socket(socket.AF_UNIX, socket.SOCK_STREAM)
-    listener.bind(PIPE)
-    listener.listen(1)
-    threading.Thread(target=connect, daemon=True).start()
-    while True:
-        conn, _ = listener.accept()
-        with lock:
-            client = conn
+def serve_client(conn):
+    with lock:
+        clients.add(conn)
+    try:
         while True:
             data = conn.recv(512)
             if not data:
@@ -82,10 +74,25 @@ def serve():
                 if request == 'reconfig':
                     connect()
                 else:
-                    report(status)
-        with lock:
-            client = None
-        conn.close()
+                    with lock:
+                        conn.sendall(status.encode('utf-16-le'))
+    except OSError:
+        pass
+    with lock:
+        clients.discard(conn)
+    conn.close()
+
+
+def serve():
+    if os.path.exists(PIPE):
+        os.unlink(PIPE)
+    listener = socket.socket(socket.AF_UNIX, socket.SOCK_STREAM)
+    listener.bind(PIPE)
+    listener.listen(5)
+    threading.Thread(target=connect, daemon=True).start()
+    while True:
+        conn, _ = listener.accept()
+        threading.Thread(target=serve_client, args=(conn,), daemon=True).start()
 
 
 if __name__ == '__main__':
