@@ -1,0 +1,44 @@
+using System.Diagnostics;
+using System.IO;
+using Virtual_V_Tap_GUI;
+using Xunit;
+
+namespace VirtualVTapGUI.Tests
+{
+    public class ProgramTests
+    {
+        /// <summary>The program itself, through Program.Main, with a machine registry of its own
+        /// that holds no service entry.</summary>
+        [Fact]
+        public void WithoutItsServiceTheProgramSaysItIsNotInstalledAndCloses()
+        {
+            string registry = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + typeof(GUI).Assembly.Location + "\"") { UseShellExecute = false };
+            start.EnvironmentVariables["MONO_REGISTRY_PATH"] = registry;
+            using (Process program = Process.Start(start))
+            {
+                try
+                {
+                    Assert.Equal(0, XDoTool("search --sync --name ^Error$"));
+                    XDoTool("key Return");
+                    Assert.True(program.WaitForExit(20000));
+                }
+                finally
+                {
+                    if (!program.HasExited)
+                        program.Kill();
+                }
+            }
+        }
+
+        private static int XDoTool(string arguments)
+        {
+            using (Process xdotool = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
+            {
+                if (!xdotool.WaitForExit(30000))
+                    xdotool.Kill();
+                return xdotool.ExitCode;
+            }
+        }
+    }
+}
