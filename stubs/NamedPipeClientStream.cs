@@ -4,10 +4,9 @@
 // "CoreFxPipe_" plus the pipe's name, and reads in byte mode; setting ReadMode to Message is
 // accepted.
 using System.Diagnostics;
-using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using System.Threading;
+using Mono.Unix;
 
 namespace System.IO.Pipes
 {
@@ -61,36 +60,6 @@ namespace System.IO.Pipes
             if (socket == null)
                 throw new InvalidOperationException("Pipe hasn't been connected yet.");
             return socket;
-        }
-
-        private class UnixEndPoint : EndPoint
-        {
-            private readonly string path;
-
-            public UnixEndPoint(string path)
-            {
-                this.path = path;
-            }
-
-            public override AddressFamily AddressFamily
-            {
-                get { return AddressFamily.Unix; }
-            }
-
-            /// <summary>sockaddr_un: the family in the first two bytes, then the path, NUL-ended.</summary>
-            public override SocketAddress Serialize()
-            {
-                byte[] bytes = Encoding.UTF8.GetBytes(path);
-                SocketAddress address = new SocketAddress(AddressFamily.Unix, bytes.Length + 3);
-                for (int i = 0; i < bytes.Length; i++)
-                    address[2 + i] = bytes[i];
-                return address;
-            }
-
-            public override EndPoint Create(SocketAddress address)
-            {
-                return new UnixEndPoint(path);
-            }
         }
     }
 }
