@@ -118,6 +118,12 @@ namespace VirtualVTapGUI.Tests
             Assert.Equal(setup, File.ReadAllBytes(written));
         }
 
+        private static void ClickLink(LinkLabel link)
+        {
+            typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+        }
+
         /// <summary>xdg-open is a recorder here, and explorer.exe is on PATH, as the start script puts it.</summary>
         [Fact]
         public void TheLinksAndTheLogsButtonOpenWhatTheyName()
@@ -134,12 +140,8 @@ namespace VirtualVTapGUI.Tests
                 Ui.Run(() =>
                 {
                     GUI gui = Ui.Open();
-                    MethodInfo onLinkClicked = typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance);
                     foreach (string name in new[] { "WebsiteLabel", "emailLabel", "ActivateBKeyLabel" })
-                    {
-                        LinkLabel link = Ui.Find<LinkLabel>(gui, name);
-                        onLinkClicked.Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
-                    }
+                        ClickLink(Ui.Find<LinkLabel>(gui, name));
                     Ui.ShowTab(gui, "Info");
                     Ui.Click(gui, "logButton");
                     Ui.WaitFor(() => File.Exists(opened) && File.ReadAllLines(opened).Length == 4, "four openings");
@@ -151,6 +153,35 @@ namespace VirtualVTapGUI.Tests
             }
             Assert.Equal(new[] { Ui.ConfigFolder + "/logs", "http://www.dallevik.example/script/virtvtap_channels.php",
                                  "https://www.dallevik.example", "mailto:support@dallevik.example" }, File.ReadAllLines(opened).OrderBy(line => line, StringComparer.Ordinal));
+        }
+
+        /// <summary>The help viewer is a recorder here, where the start script names xchm, and the
+        /// program runs in the exe's folder, as the start script starts it.</summary>
+        [Fact]
+        public void TheHelpLinkOpensTheCompiledHelpFile()
+        {
+            string bin = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            string opened = bin + "/opened";
+            File.WriteAllText(bin + "/viewer", "#!/bin/sh\necho \"$PWD/$*\" > '" + opened + ".new'\nmv '" + opened + ".new' '" + opened + "'\n");
+            Syscall.chmod(bin + "/viewer", FilePermissions.ACCESSPERMS);
+            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", bin + "/viewer");
+            string folder = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Path.GetDirectoryName(typeof(GUI).Assembly.Location);
+            Ui.Install(Config);
+            try
+            {
+                Ui.Run(() =>
+                {
+                    ClickLink(Ui.Find<LinkLabel>(Ui.Open(), "helpLabel"));
+                    Ui.WaitFor(() => File.Exists(opened), "the help viewer");
+                });
+            }
+            finally
+            {
+                Environment.CurrentDirectory = folder;
+            }
+            byte[] help = File.ReadAllBytes(File.ReadAllText(opened).TrimEnd('\n'));
+            Assert.Equal("ITSF", System.Text.Encoding.ASCII.GetString(help, 0, 4));
         }
     }
 }
