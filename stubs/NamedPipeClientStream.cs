@@ -1,8 +1,8 @@
 // Stand-in for System.IO.Pipes.NamedPipeClientStream: Mono's own refuses the message read mode
 // (PlatformNotSupportedException). Compiled into the program on non-Windows builds only (see
-// README). It connects to the Unix socket that Mono's pipes use, the temp folder plus
-// "CoreFxPipe_" plus the pipe's name, and reads in byte mode; setting ReadMode to Message is
-// accepted.
+// README). It connects to a Unix socket at the path Mono's pipes use, the temp folder plus
+// "CoreFxPipe_" plus the pipe's name. The socket is a sequenced-packet one, so that each Read
+// returns one message, as in the message read mode that the program sets.
 using System.Diagnostics;
 using System.Net.Sockets;
 using System.Threading;
@@ -28,7 +28,7 @@ namespace System.IO.Pipes
             Stopwatch watch = Stopwatch.StartNew();
             while (true)
             {
-                Socket s = new Socket(AddressFamily.Unix, SocketType.Stream, ProtocolType.Unspecified);
+                Socket s = new Socket(AddressFamily.Unix, SocketType.Seqpacket, ProtocolType.Unspecified);
                 try
                 {
                     s.Connect(new UnixEndPoint(path));

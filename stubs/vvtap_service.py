@@ -1,9 +1,10 @@
 #!/usr/bin/env python3
 """Stand-in for the "Virtual V-Tap" Windows service (see README). It serves the service's pipe
-"VVTapSG" on the Unix socket at which Mono's pipes live and keeps a TCP connection to the server
-named in config.ini, whose state it sends as connection_status messages (UTF-16, as the program
-reads them) to each client: on a "connection_status" request, and unasked whenever the state
-changes. "reconfig" reads config.ini again and connects anew. It captures no packets."""
+"VVTapSG" on a sequenced-packet Unix socket at the path of Mono's pipes, one message to a packet as
+in a message-mode pipe, and keeps a TCP connection to the server named in config.ini, whose state
+it sends as connection_status messages (UTF-16, as the program reads them) to each client: on a
+"connection_status" request, and unasked whenever the state changes. "reconfig" reads config.ini
+again and connects anew. It captures no packets."""
 import os
 import re
 import socket
@@ -40,7 +41,7 @@ def report(message):
         status = message
         for client in clients:
             try:
-                client.sendall(message.encode('utf-16-le'))
+                client.send(message.encode('utf-16-le'))
             except OSError:
                 pass
 
@@ -75,7 +76,7 @@ def serve_client(conn):
                     connect()
                 else:
                     with lock:
-                        conn.sendall(status.encode('utf-16-le'))
+                        conn.send(status.encode('utf-16-le'))
     except OSError:
         pass
     with lock:
@@ -86,7 +87,7 @@ def serve_client(conn):
 def serve():
     if os.path.exists(PIPE):
         os.unlink(PIPE)
-    listener = socket.socket(socket.AF_UNIX, socket.SOCK_STREAM)
+    listener = socket.socket(socket.AF_UNIX, socket.SOCK_SEQPACKET)
     listener.bind(PIPE)
     listener.listen(5)
     threading.Thread(target=connect, daemon=True).start()

@@ -60,7 +60,7 @@ namespace VirtualVTapGUI.Tests
             File.WriteAllText(service, "#!/bin/sh\nexec sleep 600\n");
             Syscall.chmod(service, FilePermissions.ACCESSPERMS);
             File.Delete(pipe);
-            Socket listener = new Socket(AddressFamily.Unix, SocketType.Stream, ProtocolType.Unspecified);
+            Socket listener = new Socket(AddressFamily.Unix, SocketType.Seqpacket, ProtocolType.Unspecified);
             listener.Bind(new UnixEndPoint(pipe));
             listener.Listen(5);
             List<Socket> clients = new List<Socket>();
