@@ -14,6 +14,10 @@ namespace System.ServiceProcess
 {
     internal class ServiceController
     {
+        /// <summary>Mono's registry is not safe for readers on several threads at once: one may find
+        /// the key without its values. Every controller reads it under this lock.</summary>
+        private static readonly object RegistryLock = new object();
+
         private readonly string serviceName;
 
         public ServiceController(string name)
@@ -30,6 +34,7 @@ namespace System.ServiceProcess
         {
             get
             {
+                lock (RegistryLock)
                 using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\" + serviceName))
                 {
                     string path = key == null ? null : key.GetValue("ImagePath") as string;
