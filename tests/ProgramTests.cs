@@ -19,8 +19,10 @@ namespace VirtualVTapGUI.Tests
             {
                 try
                 {
-                    Assert.Equal(0, XDoTool("search --sync --name ^Error$"));
-                    XDoTool("key Return");
+                    // The windows of other tests come and go, and xdotool gives up on one that goes
+                    // while it looks, so the search is repeated. The box is given the focus that
+                    // those windows may have taken.
+                    Ui.WaitFor(() => XDoTool("search --name ^Error$ windowfocus --sync %1 key Return") == 0, "the error box");
                     Assert.True(program.WaitForExit(20000));
                 }
                 finally

@@ -6,7 +6,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Mono.Unix;
-using Mono.Unix.Native;
 using Virtual_V_Tap_GUI;
 using Xunit;
 
@@ -56,9 +55,6 @@ namespace VirtualVTapGUI.Tests
         public void ALineWithTwoColonsIsDroppedAndAMessageOfAnotherTypeIgnored()
         {
             string pipe = Path.GetTempPath() + "CoreFxPipe_VVTapSG";
-            string service = Path.Combine(Path.GetTempPath(), "idle-service.sh");
-            File.WriteAllText(service, "#!/bin/sh\nexec sleep 600\n");
-            Syscall.chmod(service, FilePermissions.ACCESSPERMS);
             File.Delete(pipe);
             Socket listener = new Socket(AddressFamily.Unix, SocketType.Seqpacket, ProtocolType.Unspecified);
             listener.Bind(new UnixEndPoint(pipe));
@@ -76,7 +72,7 @@ namespace VirtualVTapGUI.Tests
                 }
                 catch (SocketException) { }
             }) { IsBackground = true }.Start();
-            Ui.Install(string.Format(Config, 2016), service);
+            Ui.Install(string.Format(Config, 2016), "exec sleep 600");
             Ui.Run(() =>
             {
                 GUI gui = Ui.Open();

@@ -8,6 +8,7 @@ using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using Mono.Unix.Native;
 using Virtual_V_Tap_GUI;
 using Xunit;
 
@@ -26,6 +27,8 @@ namespace VirtualVTapGUI.Tests
         public static readonly string Stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs"));
 
         private static Control marshal;
+
+        private static readonly string ServiceScript = Path.Combine(Path.GetTempPath(), "vvtap-service.sh");
 
         static Ui()
         {
@@ -59,14 +62,19 @@ namespace VirtualVTapGUI.Tests
         }
 
         /// <summary>What the installer does (and the start script here): the config and logs
-        /// folder, config.ini, the Run key and the service's entry.</summary>
-        public static void Install(string config, string imagePath = null)
+        /// folder, config.ini, the Run key and the service's entry. The entry names one script,
+        /// which runs the stand-in service or the given commands: Mono's registry lets a reader
+        /// miss a value while it is written, and the GUIs of earlier tests read it all the time.</summary>
+        public static void Install(string config, string service = null)
         {
             Directory.CreateDirectory(ConfigFolder + "/logs");
             File.WriteAllText(ConfigFile, config);
+            File.WriteAllText(ServiceScript, "#!/bin/sh\n" + (service ?? "exec '" + Path.Combine(Stubs, "vvtap_service.py") + "'") + "\n");
+            Syscall.chmod(ServiceScript, FilePermissions.ACCESSPERMS);
             Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run").Close();
-            using (RegistryKey service = Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Services\Virtual V-Tap"))
-                service.SetValue("ImagePath", imagePath ?? Path.Combine(Stubs, "vvtap_service.py"));
+            using (RegistryKey entry = Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Services\Virtual V-Tap"))
+                if ((string)entry.GetValue("ImagePath") != ServiceScript)
+                    entry.SetValue("ImagePath", ServiceScript);
         }
 
         public static GUI Open()
