@@ -124,14 +124,22 @@ namespace VirtualVTapGUI.Tests
                 .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
         }
 
+        /// <summary>A script of the given name, in a folder of its own, that appends the given line,
+        /// as the shell expands it, to the file "opened" in that folder.</summary>
+        private static string Recorder(string name, string line)
+        {
+            string bin = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            File.WriteAllText(bin + "/" + name, "#!/bin/sh\necho \"" + line + "\" >> '" + bin + "/opened'\n");
+            Syscall.chmod(bin + "/" + name, FilePermissions.ACCESSPERMS);
+            return bin;
+        }
+
         /// <summary>xdg-open is a recorder here, and explorer.exe is on PATH, as the start script puts it.</summary>
         [Fact]
         public void TheLinksAndTheLogsButtonOpenWhatTheyName()
         {
-            string bin = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            string bin = Recorder("xdg-open", "$*");
             string opened = bin + "/opened";
-            File.WriteAllText(bin + "/xdg-open", "#!/bin/sh\necho \"$*\" >> '" + opened + "'\n");
-            Syscall.chmod(bin + "/xdg-open", FilePermissions.ACCESSPERMS);
             string path = Environment.GetEnvironmentVariable("PATH");
             Environment.SetEnvironmentVariable("PATH", bin + ":" + Ui.Stubs + ":" + path);
             Ui.Install(Config);
@@ -160,10 +168,8 @@ namespace VirtualVTapGUI.Tests
         [Fact]
         public void TheHelpLinkOpensTheCompiledHelpFile()
         {
-            string bin = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            string bin = Recorder("viewer", "$PWD/$*");
             string opened = bin + "/opened";
-            File.WriteAllText(bin + "/viewer", "#!/bin/sh\necho \"$PWD/$*\" > '" + opened + ".new'\nmv '" + opened + ".new' '" + opened + "'\n");
-            Syscall.chmod(bin + "/viewer", FilePermissions.ACCESSPERMS);
             Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", bin + "/viewer");
             string folder = Environment.CurrentDirectory;
             Environment.CurrentDirectory = Path.GetDirectoryName(typeof(GUI).Assembly.Location);
@@ -173,7 +179,7 @@ namespace VirtualVTapGUI.Tests
                 Ui.Run(() =>
                 {
                     ClickLink(Ui.Find<LinkLabel>(Ui.Open(), "helpLabel"));
-                    Ui.WaitFor(() => File.Exists(opened), "the help viewer");
+                    Ui.WaitFor(() => File.Exists(opened) && File.ReadAllText(opened).EndsWith("\n"), "the help viewer");
                 });
             }
             finally
