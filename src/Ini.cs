@@ -68,13 +68,14 @@ namespace Virtual_V_Tap_GUI {
                 }
                 else
                 {
-                    // Only the first "=" splits, so "a=b=c" gives the key "a" and the value "b=c".
-                    // A line with no "=" becomes a key with an empty value.
+                    // Only the first "=" splits, so "a=b=c" gives the key "a" and the value "b=c";
+                    // spaces around it are dropped. A line with no "=" becomes a key with an empty
+                    // value.
                     int i = line.IndexOf("=");
                     if (i == -1)
                         section[line] = "";
                     else
-                        section[line.Substring(0, i)] = line.Substring(i + 1);
+                        section[line.Substring(0, i).Trim()] = line.Substring(i + 1).Trim();
                 }
             }
         }
@@ -97,10 +98,10 @@ namespace Virtual_V_Tap_GUI {
         public void Save()
         {
             StringBuilder sb = new StringBuilder();
-            foreach (var kSec in ini)
+            foreach (var kSec in ini.OrderBy(t => t.Key != ""))
             {
-                // The root section is written without a header, and it comes first because it was
-                // the first entry added.
+                // The root section is written without a header, and it comes first, whichever
+                // section was added first.
                 if (kSec.Key != "")
                 {
                     sb.AppendFormat("[{0}]", kSec.Key);

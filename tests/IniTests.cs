@@ -32,13 +32,29 @@ namespace VirtualVTapGUI.Tests
         }
 
         [Fact]
-        public void LookupsIgnoreCaseSplitAtTheFirstEqualsAndFallBackToTheDefault()
+        public void RootKeysWrittenAfterASectionIntoANewFileStayOutsideIt()
         {
-            Ini ini = new Ini(NewFile("[Server]\r\nAddress=a=b=c\r\nflag\r\n"));
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Ini ini = new Ini(file);
+            ini.WriteValue("port", "server", "2016");
+            ini.WriteValue("version", "2");
+            ini.Save();
+
+            Ini reread = new Ini(file);
+            Assert.Equal("2", reread.GetValue("version"));
+            Assert.Equal("none", reread.GetValue("version", "server", "none"));
+            Assert.Equal("2016", reread.GetValue("port", "server"));
+        }
+
+        [Fact]
+        public void LookupsIgnoreCaseAndSpacesSplitAtTheFirstEqualsAndFallBackToTheDefault()
+        {
+            Ini ini = new Ini(NewFile("[Server]\r\nAddress=a=b=c\r\nflag\r\nport = 2017\r\n"));
 
             Assert.Equal("a=b=c", ini.GetValue("address", "SERVER"));
             Assert.Equal("", ini.GetValue("flag", "server", "x"));
-            Assert.Equal("2016", ini.GetValue("port", "server", "2016"));
+            Assert.Equal("2017", ini.GetValue("port", "server", "2016"));
+            Assert.Equal("2016", ini.GetValue("tcpport", "server", "2016"));
             Assert.Equal("none", ini.GetValue("address", "filter", "none"));
             Assert.Equal("", new Ini(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).GetValue("address", "server"));
         }
