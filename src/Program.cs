@@ -28,7 +28,7 @@ namespace Virtual_V_Tap_GUI
             string mtx = String.Concat("VirtualVTapGUIMutex_", " ", hashString);
             if (mtx.Length > 250)
                 mtx = mtx.Substring(0, 250);
-            Mutex mutex = new Mutex(true, mtx);
+            Mutex mutex = new Mutex(false, mtx);
             string[] args = Environment.GetCommandLineArgs();
             int timeout = 0;
             if (Array.IndexOf(args, "/ForceFullOpen") > -1)
