@@ -176,15 +176,15 @@ static class Authenticode
             //WinVerifyTrust is the actual wrapper function that calls the WinTrust.dll.
             uint result = WinVerifyTrust(IntPtr.Zero, pgActionID, pWVTData);
             
+            // The structure is read back from unmanaged memory because WinVerifyTrust writes
+            // hWVTStateData there, not into the managed copy, whatever the result.
+            trustData = (WINTRUST_DATA)Marshal.PtrToStructure(pWVTData, typeof(WINTRUST_DATA));
+
             // We should always clean up the state data when verification is done
             try
             {
                 if (result == 0)
                 {
-                    // The structure is read back from unmanaged memory because WinVerifyTrust
-                    // writes hWVTStateData there, not into the managed copy.
-                    trustData = (WINTRUST_DATA)Marshal.PtrToStructure(pWVTData, typeof(WINTRUST_DATA));
-
                     IntPtr pProvData = WTHelperProvDataFromStateData(trustData.hWVTStateData);
 
                     CRYPT_PROVIDER_DATA cpd = (CRYPT_PROVIDER_DATA)Marshal.PtrToStructure(pProvData, typeof(CRYPT_PROVIDER_DATA));
