@@ -801,6 +801,8 @@ namespace Virtual_V_Tap_GUI
 
         private void downloadUpdateButton_Click(object sender, EventArgs e)
         {
+            if (updateDownloader.IsBusy)
+                return;
             updateDownloadBar.Visible = true;
             updateDownloader.RunWorkerAsync(updateFileName);
         }

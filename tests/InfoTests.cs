@@ -91,7 +91,7 @@ namespace VirtualVTapGUI.Tests
         }
 
         [Fact]
-        public void DownloadWritesTheServedFileAndEndsInTheSignatureCheck()
+        public void DownloadWritesTheServedFileOnceAndEndsInTheSignatureCheck()
         {
             string folder = Site("9.9.9.9");
             byte[] setup = new byte[300000];
@@ -108,7 +108,10 @@ namespace VirtualVTapGUI.Tests
                 Ui.Click(gui, "checkUpdate");
                 using (MessageBoxes boxes = new MessageBoxes())
                 {
-                    Ui.Click(gui, "downloadUpdateButton");
+                    // A second click while the download runs starts no second one.
+                    Button download = Ui.Find<Button>(gui, "downloadUpdateButton");
+                    download.PerformClick();
+                    download.PerformClick();
                     Ui.WaitFor(() => boxes.Texts.Count > 0, "the end of the download");
                     Assert.Equal(new[] { "Download failed: Could not verify signature" }, boxes.Texts);
                 }
