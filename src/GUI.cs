@@ -194,6 +194,7 @@ namespace Virtual_V_Tap_GUI
         {
             Ini configReader = new Ini(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Dallevik\Virtual V-Tap\config.ini");
             ServerAddress.Text = configReader.GetValue("address", "server");
+            tlsBox.Checked = configReader.GetValue("tls", "server", "false") == "true";
             ServerPort.Text = configReader.GetValue("port", "server", "2016");
             UseEncryption.Checked = configReader.GetValue("encrypt", "encryption", "false") == "true";
             string encryptionPassword = configReader.GetValue("password", "encryption");
@@ -223,7 +224,6 @@ namespace Virtual_V_Tap_GUI
             StartWithWindows.Checked = configReader.GetValue("startwindows", "guistartstop", "false") == "true";
             StartInSystemTray.Checked = configReader.GetValue("startsystemtray", "guistartstop", "false") == "true";
             StayActiveInSystemTray.Checked = configReader.GetValue("minimizesystemtray", "guistartstop", "true") == "true";
-            tlsBox.Checked = configReader.GetValue("tls", "server", "false") == "true";
             // The assignments above fire the change handlers, which enable the Apply buttons. They
             // are turned off again here so a fresh load shows nothing pending.
             ApplySettingsButton.Enabled = false;
@@ -838,7 +838,8 @@ namespace Virtual_V_Tap_GUI
                     writer.Write(buffer, 0, readbytes);
                     // For example, 2,097,152 of 10,485,760 bytes gives 20.
                     int progress = (int)(((float)totalReadBytes / totalBytes) * 100);
-                    bgSender.ReportProgress(progress);
+                    if (totalBytes > 0)
+                        bgSender.ReportProgress(progress);
                     readbytes = reader.Read(buffer, 0, bufferSize);
                 }
             }
@@ -1057,6 +1058,7 @@ namespace Virtual_V_Tap_GUI
                     // Passing false means a missing value does not throw.
                     startUpKey.DeleteValue("Virtual V-Tap", false);
                 }
+                startUpKey.Close();
             }
             catch(Exception ex)
             {

@@ -77,6 +77,7 @@ namespace Virtual_V_Tap_GUI
             if (GetStatus() != ServiceControllerStatus.Running || serviceConnector.IsBusy)
                 return;
 
+            pipe?.Dispose();
             pipe = new NamedPipeClientStream(".", pipeName,
                         PipeDirection.InOut, PipeOptions.Asynchronous);
             serviceConnector.RunWorkerAsync(0);
@@ -104,8 +105,8 @@ namespace Virtual_V_Tap_GUI
 
         private void ServiceWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            ServiceController tempSC = new ServiceController(serviceName);
-            tempSC.WaitForStatus((ServiceControllerStatus)e.Argument);
+            using (ServiceController tempSC = new ServiceController(serviceName))
+                tempSC.WaitForStatus((ServiceControllerStatus)e.Argument);
             e.Result = e.Argument;
         }
 

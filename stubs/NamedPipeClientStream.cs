@@ -10,7 +10,7 @@ using Mono.Unix;
 
 namespace System.IO.Pipes
 {
-    internal class NamedPipeClientStream
+    internal class NamedPipeClientStream : IDisposable
     {
         private readonly string path;
         private Socket socket;
@@ -53,6 +53,12 @@ namespace System.IO.Pipes
         public void Write(byte[] buffer, int offset, int count)
         {
             Connected().Send(buffer, offset, count, SocketFlags.None);
+        }
+
+        public void Dispose()
+        {
+            if (socket != null)
+                socket.Close();
         }
 
         private Socket Connected()

@@ -12,7 +12,7 @@ using SystemAssembly::System.Diagnostics;
 
 namespace System.ServiceProcess
 {
-    internal class ServiceController
+    internal class ServiceController : IDisposable
     {
         /// <summary>Mono's registry is not safe for readers on several threads at once: one may find
         /// the key without its values. Every controller reads it under this lock.</summary>
@@ -95,6 +95,11 @@ namespace System.ServiceProcess
         {
             while (Status != desiredStatus)
                 Thread.Sleep(250);
+        }
+
+        /// <summary>There is no Service Control Manager handle here to release.</summary>
+        public void Dispose()
+        {
         }
     }
 }
