@@ -32,7 +32,7 @@ namespace Virtual_V_Tap_GUI
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GUI));
             this.MainControls = new System.Windows.Forms.TabControl();
             this.StatusTab = new System.Windows.Forms.TabPage();
-            this.IDBox2 = new System.Windows.Forms.GroupBox();
+            this.IDGroupBox = new System.Windows.Forms.GroupBox();
             this.IDBox = new System.Windows.Forms.TextBox();
             this.ConnectionStatus = new System.Windows.Forms.GroupBox();
             this.StatusLabel = new System.Windows.Forms.Label();
@@ -45,16 +45,16 @@ namespace Virtual_V_Tap_GUI
             this.BroadcastLabel = new System.Windows.Forms.Label();
             this.UDPPortLabel = new System.Windows.Forms.Label();
             this.TCPPortLabel = new System.Windows.Forms.Label();
-            this.MinSizeLabel = new System.Windows.Forms.Label();
+            this.IPFilterLabel = new System.Windows.Forms.Label();
             this.BroadcastFilter = new System.Windows.Forms.CheckBox();
             this.UDPPortFilter = new System.Windows.Forms.TextBox();
-            this.TCPPortFiler = new System.Windows.Forms.TextBox();
+            this.TCPPortFilter = new System.Windows.Forms.TextBox();
             this.IPFilter = new System.Windows.Forms.TextBox();
             this.EncryptionBox = new System.Windows.Forms.GroupBox();
             this.EncryptionPassword = new System.Windows.Forms.TextBox();
             this.PasswordLabel = new System.Windows.Forms.Label();
             this.UseEncryption = new System.Windows.Forms.CheckBox();
-            this.UseEncrptionLabel = new System.Windows.Forms.Label();
+            this.UseEncryptionLabel = new System.Windows.Forms.Label();
             this.DestinationBox = new System.Windows.Forms.GroupBox();
             this.tlsLabel = new System.Windows.Forms.Label();
             this.tlsBox = new System.Windows.Forms.CheckBox();
@@ -112,7 +112,7 @@ namespace Virtual_V_Tap_GUI
             this.checkUpdate = new System.Windows.Forms.Button();
             this.logButton = new System.Windows.Forms.Button();
             this.AboutBox = new System.Windows.Forms.GroupBox();
-            this.label1 = new System.Windows.Forms.Label();
+            this.CopyrightLabel = new System.Windows.Forms.Label();
             this.emailLabel = new System.Windows.Forms.LinkLabel();
             this.WebsiteLabel = new System.Windows.Forms.LinkLabel();
             this.AppNameLabel = new System.Windows.Forms.Label();
@@ -126,12 +126,12 @@ namespace Virtual_V_Tap_GUI
             this.BufferDirectoryBrowser = new System.Windows.Forms.FolderBrowserDialog();
             this.BufferDirectoryErrorProvider = new System.Windows.Forms.ErrorProvider(this.components);
             this.VVTNotifyIcon = new System.Windows.Forms.NotifyIcon(this.components);
-            this.VVTInconMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.VVTIconMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.ShowVVTMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.CloseVVTMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.MainControls.SuspendLayout();
             this.StatusTab.SuspendLayout();
-            this.IDBox2.SuspendLayout();
+            this.IDGroupBox.SuspendLayout();
             this.ConnectionStatus.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.StatusImage)).BeginInit();
             this.SettingsTab.SuspendLayout();
@@ -157,7 +157,7 @@ namespace Virtual_V_Tap_GUI
             ((System.ComponentModel.ISupportInitialize)(this.AKeyErrorProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.CKeyErrorProvider)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.BufferDirectoryErrorProvider)).BeginInit();
-            this.VVTInconMenu.SuspendLayout();
+            this.VVTIconMenu.SuspendLayout();
             this.SuspendLayout();
             // 
             // MainControls
@@ -177,7 +177,7 @@ namespace Virtual_V_Tap_GUI
             // 
             // StatusTab
             // 
-            this.StatusTab.Controls.Add(this.IDBox2);
+            this.StatusTab.Controls.Add(this.IDGroupBox);
             this.StatusTab.Controls.Add(this.ConnectionStatus);
             this.StatusTab.Controls.Add(this.StopButton);
             this.StatusTab.Controls.Add(this.StartButton);
@@ -189,15 +189,15 @@ namespace Virtual_V_Tap_GUI
             this.StatusTab.Text = "Status";
             this.StatusTab.UseVisualStyleBackColor = true;
             // 
-            // IDBox2
+            // IDGroupBox
             // 
-            this.IDBox2.Controls.Add(this.IDBox);
-            this.IDBox2.Location = new System.Drawing.Point(6, 106);
-            this.IDBox2.Name = "IDBox2";
-            this.IDBox2.Size = new System.Drawing.Size(481, 60);
-            this.IDBox2.TabIndex = 4;
-            this.IDBox2.TabStop = false;
-            this.IDBox2.Text = "ID";
+            this.IDGroupBox.Controls.Add(this.IDBox);
+            this.IDGroupBox.Location = new System.Drawing.Point(6, 106);
+            this.IDGroupBox.Name = "IDGroupBox";
+            this.IDGroupBox.Size = new System.Drawing.Size(481, 60);
+            this.IDGroupBox.TabIndex = 4;
+            this.IDGroupBox.TabStop = false;
+            this.IDGroupBox.Text = "ID";
             // 
             // IDBox
             // 
@@ -288,10 +288,10 @@ namespace Virtual_V_Tap_GUI
             this.FiltersBox.Controls.Add(this.BroadcastLabel);
             this.FiltersBox.Controls.Add(this.UDPPortLabel);
             this.FiltersBox.Controls.Add(this.TCPPortLabel);
-            this.FiltersBox.Controls.Add(this.MinSizeLabel);
+            this.FiltersBox.Controls.Add(this.IPFilterLabel);
             this.FiltersBox.Controls.Add(this.BroadcastFilter);
             this.FiltersBox.Controls.Add(this.UDPPortFilter);
-            this.FiltersBox.Controls.Add(this.TCPPortFiler);
+            this.FiltersBox.Controls.Add(this.TCPPortFilter);
             this.FiltersBox.Controls.Add(this.IPFilter);
             this.FiltersBox.Location = new System.Drawing.Point(6, 186);
             this.FiltersBox.Name = "FiltersBox";
@@ -327,14 +327,14 @@ namespace Virtual_V_Tap_GUI
             this.TCPPortLabel.TabIndex = 5;
             this.TCPPortLabel.Text = "TCP/SIP Port Filter";
             // 
-            // MinSizeLabel
+            // IPFilterLabel
             // 
-            this.MinSizeLabel.AutoSize = true;
-            this.MinSizeLabel.Location = new System.Drawing.Point(5, 25);
-            this.MinSizeLabel.Name = "MinSizeLabel";
-            this.MinSizeLabel.Size = new System.Drawing.Size(42, 13);
-            this.MinSizeLabel.TabIndex = 4;
-            this.MinSizeLabel.Text = "IP Filter";
+            this.IPFilterLabel.AutoSize = true;
+            this.IPFilterLabel.Location = new System.Drawing.Point(5, 25);
+            this.IPFilterLabel.Name = "IPFilterLabel";
+            this.IPFilterLabel.Size = new System.Drawing.Size(42, 13);
+            this.IPFilterLabel.TabIndex = 4;
+            this.IPFilterLabel.Text = "IP Filter";
             // 
             // BroadcastFilter
             // 
@@ -357,14 +357,14 @@ namespace Virtual_V_Tap_GUI
             this.UDPPortFilter.Text = "0";
             this.UDPPortFilter.TextChanged += new System.EventHandler(this.SettingChanged);
             // 
-            // TCPPortFiler
+            // TCPPortFilter
             // 
-            this.TCPPortFiler.Location = new System.Drawing.Point(120, 50);
-            this.TCPPortFiler.Name = "TCPPortFiler";
-            this.TCPPortFiler.Size = new System.Drawing.Size(327, 20);
-            this.TCPPortFiler.TabIndex = 1;
-            this.TCPPortFiler.Text = "5060";
-            this.TCPPortFiler.TextChanged += new System.EventHandler(this.SettingChanged);
+            this.TCPPortFilter.Location = new System.Drawing.Point(120, 50);
+            this.TCPPortFilter.Name = "TCPPortFilter";
+            this.TCPPortFilter.Size = new System.Drawing.Size(327, 20);
+            this.TCPPortFilter.TabIndex = 1;
+            this.TCPPortFilter.Text = "5060";
+            this.TCPPortFilter.TextChanged += new System.EventHandler(this.SettingChanged);
             // 
             // IPFilter
             // 
@@ -379,7 +379,7 @@ namespace Virtual_V_Tap_GUI
             this.EncryptionBox.Controls.Add(this.EncryptionPassword);
             this.EncryptionBox.Controls.Add(this.PasswordLabel);
             this.EncryptionBox.Controls.Add(this.UseEncryption);
-            this.EncryptionBox.Controls.Add(this.UseEncrptionLabel);
+            this.EncryptionBox.Controls.Add(this.UseEncryptionLabel);
             this.EncryptionBox.Location = new System.Drawing.Point(6, 96);
             this.EncryptionBox.Name = "EncryptionBox";
             this.EncryptionBox.Size = new System.Drawing.Size(484, 80);
@@ -415,14 +415,14 @@ namespace Virtual_V_Tap_GUI
             this.UseEncryption.UseVisualStyleBackColor = true;
             this.UseEncryption.CheckedChanged += new System.EventHandler(this.SettingChanged);
             // 
-            // UseEncrptionLabel
+            // UseEncryptionLabel
             // 
-            this.UseEncrptionLabel.AutoSize = true;
-            this.UseEncrptionLabel.Location = new System.Drawing.Point(5, 25);
-            this.UseEncrptionLabel.Name = "UseEncrptionLabel";
-            this.UseEncrptionLabel.Size = new System.Drawing.Size(79, 13);
-            this.UseEncrptionLabel.TabIndex = 0;
-            this.UseEncrptionLabel.Text = "Use Encryption";
+            this.UseEncryptionLabel.AutoSize = true;
+            this.UseEncryptionLabel.Location = new System.Drawing.Point(5, 25);
+            this.UseEncryptionLabel.Name = "UseEncryptionLabel";
+            this.UseEncryptionLabel.Size = new System.Drawing.Size(79, 13);
+            this.UseEncryptionLabel.TabIndex = 0;
+            this.UseEncryptionLabel.Text = "Use Encryption";
             // 
             // DestinationBox
             // 
@@ -1028,7 +1028,7 @@ namespace Virtual_V_Tap_GUI
             // 
             // AboutBox
             // 
-            this.AboutBox.Controls.Add(this.label1);
+            this.AboutBox.Controls.Add(this.CopyrightLabel);
             this.AboutBox.Controls.Add(this.emailLabel);
             this.AboutBox.Controls.Add(this.WebsiteLabel);
             this.AboutBox.Controls.Add(this.AppNameLabel);
@@ -1039,14 +1039,14 @@ namespace Virtual_V_Tap_GUI
             this.AboutBox.TabStop = false;
             this.AboutBox.Text = "About";
             // 
-            // label1
+            // CopyrightLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(355, 25);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(122, 13);
-            this.label1.TabIndex = 3;
-            this.label1.Text = "Copyright 2022 Dallevik";
+            this.CopyrightLabel.AutoSize = true;
+            this.CopyrightLabel.Location = new System.Drawing.Point(355, 25);
+            this.CopyrightLabel.Name = "CopyrightLabel";
+            this.CopyrightLabel.Size = new System.Drawing.Size(122, 13);
+            this.CopyrightLabel.TabIndex = 3;
+            this.CopyrightLabel.Text = "Copyright 2022 Dallevik";
             // 
             // emailLabel
             // 
@@ -1134,19 +1134,19 @@ namespace Virtual_V_Tap_GUI
             // 
             // VVTNotifyIcon
             // 
-            this.VVTNotifyIcon.ContextMenuStrip = this.VVTInconMenu;
+            this.VVTNotifyIcon.ContextMenuStrip = this.VVTIconMenu;
             this.VVTNotifyIcon.Icon = ((System.Drawing.Icon)(resources.GetObject("VVTNotifyIcon.Icon")));
             this.VVTNotifyIcon.Text = "Virtual V-Tap";
             this.VVTNotifyIcon.Visible = true;
             this.VVTNotifyIcon.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.VVTNotifyIcon_MouseDoubleClick);
             // 
-            // VVTInconMenu
+            // VVTIconMenu
             // 
-            this.VVTInconMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.VVTIconMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.ShowVVTMenuItem,
             this.CloseVVTMenuItem});
-            this.VVTInconMenu.Name = "contextMenuStrip1";
-            this.VVTInconMenu.Size = new System.Drawing.Size(104, 48);
+            this.VVTIconMenu.Name = "VVTIconMenu";
+            this.VVTIconMenu.Size = new System.Drawing.Size(104, 48);
             // 
             // ShowVVTMenuItem
             // 
@@ -1181,8 +1181,8 @@ namespace Virtual_V_Tap_GUI
             this.Resize += new System.EventHandler(this.GUI_Resize);
             this.MainControls.ResumeLayout(false);
             this.StatusTab.ResumeLayout(false);
-            this.IDBox2.ResumeLayout(false);
-            this.IDBox2.PerformLayout();
+            this.IDGroupBox.ResumeLayout(false);
+            this.IDGroupBox.PerformLayout();
             this.ConnectionStatus.ResumeLayout(false);
             this.ConnectionStatus.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.StatusImage)).EndInit();
@@ -1219,7 +1219,7 @@ namespace Virtual_V_Tap_GUI
             ((System.ComponentModel.ISupportInitialize)(this.AKeyErrorProvider)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.CKeyErrorProvider)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.BufferDirectoryErrorProvider)).EndInit();
-            this.VVTInconMenu.ResumeLayout(false);
+            this.VVTIconMenu.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -1236,17 +1236,17 @@ namespace Virtual_V_Tap_GUI
         private System.Windows.Forms.Label ServerPortLabel;
         private System.Windows.Forms.GroupBox EncryptionBox;
         private System.Windows.Forms.CheckBox UseEncryption;
-        private System.Windows.Forms.Label UseEncrptionLabel;
+        private System.Windows.Forms.Label UseEncryptionLabel;
         private System.Windows.Forms.Label PasswordLabel;
         private System.Windows.Forms.TextBox EncryptionPassword;
         private System.Windows.Forms.GroupBox FiltersBox;
         private System.Windows.Forms.TextBox UDPPortFilter;
-        private System.Windows.Forms.TextBox TCPPortFiler;
+        private System.Windows.Forms.TextBox TCPPortFilter;
         private System.Windows.Forms.TextBox IPFilter;
         private System.Windows.Forms.Label BroadcastLabel;
         private System.Windows.Forms.Label UDPPortLabel;
         private System.Windows.Forms.Label TCPPortLabel;
-        private System.Windows.Forms.Label MinSizeLabel;
+        private System.Windows.Forms.Label IPFilterLabel;
         private System.Windows.Forms.CheckBox BroadcastFilter;
         private System.Windows.Forms.Button ApplySettingsButton;
         private System.Windows.Forms.TextBox ServerPort;
@@ -1263,7 +1263,7 @@ namespace Virtual_V_Tap_GUI
         private System.Windows.Forms.ComboBox IDSelect;
         private System.Windows.Forms.GroupBox applicationBox;
         private System.Windows.Forms.Label IDLabel;
-        private System.Windows.Forms.GroupBox IDBox2;
+        private System.Windows.Forms.GroupBox IDGroupBox;
         private System.Windows.Forms.TextBox IDBox;
         private System.Windows.Forms.TabPage Info;
         private System.Windows.Forms.TextBox AKeyBox;
@@ -1294,7 +1294,7 @@ namespace Virtual_V_Tap_GUI
         private System.Windows.Forms.TextBox updateLog;
         private System.Windows.Forms.Button downloadUpdateButton;
         private System.Windows.Forms.ProgressBar updateDownloadBar;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label CopyrightLabel;
         private System.Windows.Forms.LinkLabel helpLabel;
         private System.Windows.Forms.TabPage DiskBufferTab;
         private System.Windows.Forms.TextBox BufferDirectory;
@@ -1312,7 +1312,7 @@ namespace Virtual_V_Tap_GUI
         private System.Windows.Forms.Button ApplyButtonBuffer;
         private System.Windows.Forms.ErrorProvider BufferDirectoryErrorProvider;
         private System.Windows.Forms.NotifyIcon VVTNotifyIcon;
-        private System.Windows.Forms.ContextMenuStrip VVTInconMenu;
+        private System.Windows.Forms.ContextMenuStrip VVTIconMenu;
         private System.Windows.Forms.ToolStripMenuItem ShowVVTMenuItem;
         private System.Windows.Forms.ToolStripMenuItem CloseVVTMenuItem;
         private System.Windows.Forms.TabPage StartStopTab;

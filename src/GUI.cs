@@ -200,7 +200,7 @@ namespace Virtual_V_Tap_GUI
             string encryptionPassword = configReader.GetValue("password", "encryption");
             EncryptionPassword.Text = encryptionPassword;
             IPFilter.Text = configReader.GetValue("ipfilter", "filter", "");
-            TCPPortFiler.Text = configReader.GetValue("tcpport", "filter", "5060");
+            TCPPortFilter.Text = configReader.GetValue("tcpport", "filter", "5060");
             UDPPortFilter.Text = configReader.GetValue("udpport", "filter", "0");
             BroadcastFilter.Checked = configReader.GetValue("broadcastfilter", "filter", "true") == "true";
             string id = configReader.GetValue("ID", "application", "");
@@ -244,7 +244,7 @@ namespace Virtual_V_Tap_GUI
             configReader.WriteValue("encrypt", "encryption", UseEncryption.Checked ? "true" : "false");
             configReader.WriteValue("password", "encryption", EncryptionPassword.Text);
             configReader.WriteValue("ipfilter", "filter", IPFilter.Text);
-            configReader.WriteValue("tcpport", "filter", TCPPortFiler.Text);
+            configReader.WriteValue("tcpport", "filter", TCPPortFilter.Text);
             configReader.WriteValue("udpport", "filter", UDPPortFilter.Text);
             configReader.WriteValue("broadcastfilter", "filter", BroadcastFilter.Checked ? "true" : "false");
             configReader.WriteValue("ID", "application", (string)IDSelect.SelectedItem);
@@ -324,9 +324,9 @@ namespace Virtual_V_Tap_GUI
                 IpFilterErrorProvider.SetError(IPFilter, "Invalid IP filter formatting");
                 validSettings = false;
             }
-            if(!IsValidPortFilter(TCPPortFiler.Text))
+            if(!IsValidPortFilter(TCPPortFilter.Text))
             {
-                TCPPortErrorProvider.SetError(TCPPortFiler, "Invalid port filter formatting");
+                TCPPortErrorProvider.SetError(TCPPortFilter, "Invalid port filter formatting");
                 validSettings = false;
             }
             if(!IsValidPortFilter(UDPPortFilter.Text))
@@ -344,7 +344,7 @@ namespace Virtual_V_Tap_GUI
                 // No errors
                 ServerPortErrorProvider.SetError(ServerPort, "");
                 IpFilterErrorProvider.SetError(IPFilter, "");
-                TCPPortErrorProvider.SetError(TCPPortFiler, "");
+                TCPPortErrorProvider.SetError(TCPPortFilter, "");
                 UDPPortErrorProvider.SetError(UDPPortFilter, "");
 
                 SaveSettings();

@@ -30,7 +30,7 @@ namespace VirtualVTapGUI.Tests
                 Assert.True(Ui.Find<CheckBox>(gui, "UseEncryption").Checked);
                 Assert.Equal("secret", Ui.Find<TextBox>(gui, "EncryptionPassword").Text);
                 Assert.Equal("10.0.0.0/8", Ui.Find<TextBox>(gui, "IPFilter").Text);
-                Assert.Equal("5060,5070", Ui.Find<TextBox>(gui, "TCPPortFiler").Text);
+                Assert.Equal("5060,5070", Ui.Find<TextBox>(gui, "TCPPortFilter").Text);
                 Assert.Equal("10000-20000", Ui.Find<TextBox>(gui, "UDPPortFilter").Text);
                 Assert.False(Ui.Find<CheckBox>(gui, "BroadcastFilter").Checked);
                 Assert.True(Ui.Find<CheckBox>(gui, "BufferEnabled").Checked);
@@ -59,7 +59,7 @@ namespace VirtualVTapGUI.Tests
                 GUI gui = Ui.Open();
                 Ui.ShowTab(gui, "SettingsTab");
                 TextBox port = Ui.Find<TextBox>(gui, "ServerPort"), ipFilter = Ui.Find<TextBox>(gui, "IPFilter");
-                TextBox tcp = Ui.Find<TextBox>(gui, "TCPPortFiler"), udp = Ui.Find<TextBox>(gui, "UDPPortFilter");
+                TextBox tcp = Ui.Find<TextBox>(gui, "TCPPortFilter"), udp = Ui.Find<TextBox>(gui, "UDPPortFilter");
                 port.Text = "70000";
                 ipFilter.Text = "10.0.0.0/40";
                 tcp.Text = "5060-";
