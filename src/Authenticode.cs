@@ -29,7 +29,7 @@ static class Authenticode
     /// Passed in dwStateAction on the second call so WinVerifyTrust releases the hWVTStateData that
     /// the verify call allocated.
     /// </summary>
-    private const int WTD_STATICACTION_CLOSE = 2;
+    private const int WTD_STATEACTION_CLOSE = 2;
 
     /// <summary>
     /// Only this chain flag is set in dwProvFlags; the exclude-root and hash-only flags are
@@ -157,17 +157,17 @@ static class Authenticode
 
             trustData.pPolicyCallbackData = IntPtr.Zero;
             trustData.pSIPClientData = IntPtr.Zero;
-            trustData.dwUIChoice = Convert.ToInt32(WTD_UI_NONE);
+            trustData.dwUIChoice = WTD_UI_NONE;
             trustData.fdwRevocationChecks = WTD_REVOKE_WHOLECHAIN;
-            trustData.dwUnionChoice = Convert.ToInt32(WTD_CHOICE_FILE);
+            trustData.dwUnionChoice = WTD_CHOICE_FILE;
             trustData.pFile = pWVTFileInfo;
-            trustData.dwStateAction = Convert.ToInt32(WTD_STATEACTION_VERIFY);
+            trustData.dwStateAction = WTD_STATEACTION_VERIFY;
             trustData.hWVTStateData = IntPtr.Zero;
             trustData.pwszURLReference = IntPtr.Zero;
             // This is the revocation-check flag in dwProvFlags, on top of the whole-chain setting
             // in fdwRevocationChecks.
             trustData.dwProvFlags = WTD_REVOCATION_CHECK_CHAIN;
-            trustData.dwUIContext = Convert.ToInt32(UIContext.Install);
+            trustData.dwUIContext = (int)UIContext.Install;
             trustData.pSignatureSettings = IntPtr.Zero;
 
             pWVTData = Marshal.AllocHGlobal(trustData.cbStruct);
@@ -211,7 +211,7 @@ static class Authenticode
             {
                 // Even if trust fails, the hWVTStateData is still set.
                 // The Marshalled data should always be cleaned up
-                trustData.dwStateAction = WTD_STATICACTION_CLOSE;
+                trustData.dwStateAction = WTD_STATEACTION_CLOSE;
 
                 // The close action has to be written back into unmanaged memory, because the
                 // native call reads from pWVTData and not from the managed struct.
