@@ -43,16 +43,16 @@ namespace Virtual_V_Tap_GUI
             serviceConnector = new BackgroundWorker();
             serviceConnector.WorkerReportsProgress = true;
 
-            ServiceControllerStatus aimControllerStatus;
+            ServiceControllerStatus targetStatus;
             switch (sc.Status)
             {
                 case ServiceControllerStatus.Stopped:
                 case ServiceControllerStatus.StartPending:
-                    aimControllerStatus = ServiceControllerStatus.Running;
+                    targetStatus = ServiceControllerStatus.Running;
                     break;
                 case ServiceControllerStatus.StopPending:
                 case ServiceControllerStatus.Running:
-                    aimControllerStatus = ServiceControllerStatus.Stopped;
+                    targetStatus = ServiceControllerStatus.Stopped;
                     break;
                 default:
                     throw new NotImplementedException("Service cannot be paused");
@@ -61,7 +61,7 @@ namespace Virtual_V_Tap_GUI
             serviceWorker.DoWork += new DoWorkEventHandler(ServiceWorker_DoWork);
             serviceWorker.RunWorkerCompleted +=
                 new RunWorkerCompletedEventHandler(ServiceWorker_RunWorkerCompleted);
-            serviceWorker.RunWorkerAsync(aimControllerStatus);
+            serviceWorker.RunWorkerAsync(targetStatus);
             
             serviceConnector.DoWork += new DoWorkEventHandler(ServiceConnector_DoWork);
             serviceConnector.RunWorkerCompleted +=
@@ -80,7 +80,7 @@ namespace Virtual_V_Tap_GUI
             pipe?.Dispose();
             pipe = new NamedPipeClientStream(".", pipeName,
                         PipeDirection.InOut, PipeOptions.Asynchronous);
-            serviceConnector.RunWorkerAsync(0);
+            serviceConnector.RunWorkerAsync(timeout);
         }
 
         public ServiceControllerStatus GetStatus()
@@ -217,7 +217,7 @@ namespace Virtual_V_Tap_GUI
             byte[] buffer = new byte[512];
 
             // Read the request from the server
-            int numBytes = pipe.Read(buffer, 0, 512);
+            int numBytes = pipe.Read(buffer, 0, buffer.Length);
 
             e.Result = unicodeEncoding.GetString(buffer, 0, numBytes);
         }
