@@ -197,8 +197,7 @@ namespace Virtual_V_Tap_GUI
             tlsBox.Checked = configReader.GetValue("tls", "server", "false") == "true";
             ServerPort.Text = configReader.GetValue("port", "server", "2016");
             UseEncryption.Checked = configReader.GetValue("encrypt", "encryption", "false") == "true";
-            string encryptionPassword = configReader.GetValue("password", "encryption");
-            EncryptionPassword.Text = encryptionPassword;
+            EncryptionPassword.Text = configReader.GetValue("password", "encryption");
             IPFilter.Text = configReader.GetValue("ipfilter", "filter", "");
             TCPPortFilter.Text = configReader.GetValue("tcpport", "filter", "5060");
             UDPPortFilter.Text = configReader.GetValue("udpport", "filter", "0");
@@ -1051,7 +1050,7 @@ namespace Virtual_V_Tap_GUI
                 {
                     // The path is quoted so the Run entry works when the executable path contains
                     // spaces.
-                    startUpKey.SetValue("Virtual V-Tap", "\"" + Application.ExecutablePath.ToString() + "\"");
+                    startUpKey.SetValue("Virtual V-Tap", "\"" + Application.ExecutablePath + "\"");
                 }
                 else
                 {
