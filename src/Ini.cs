@@ -1,14 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
-using System.Net.NetworkInformation;
-using System.Net.Sockets;
-using System.Security;
-using System.Security.Cryptography;
 using System.Text;
-using System.Windows.Forms;
 
 
 namespace Virtual_V_Tap_GUI {
