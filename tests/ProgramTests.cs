@@ -21,8 +21,10 @@ namespace VirtualVTapGUI.Tests
                 {
                     // The windows of other tests come and go, and xdotool gives up on one that goes
                     // while it looks, so the search is repeated. The box is given the focus that
-                    // those windows may have taken.
-                    Ui.WaitFor(() => XDoTool("search --name ^Error$ windowfocus --sync %1 key Return") == 0, "the error box");
+                    // those windows may have taken. The Return can close the box before xdotool has
+                    // sent all of the key, which it then reports as a failure.
+                    Ui.WaitFor(() => XDoTool("search --name ^Error$") == 0, "the error box");
+                    Ui.WaitFor(() => XDoTool("search --name ^Error$ windowfocus --sync %1 key Return") == 0 || program.HasExited, "the error box to close");
                     Assert.True(program.WaitForExit(20000));
                 }
                 finally
